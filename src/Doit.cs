@@ -28,7 +28,7 @@ namespace GALSAVIK
         {
             string configFilePath;
             configFilePath = Assembly.GetExecutingAssembly().CodeBase;
-            int start = 8;
+            int start = configFilePath[9] == ':' ? 8 : 7;
             int end = configFilePath.LastIndexOf('/');
             configFilePath = configFilePath.Substring(start, end - start);
             return configFilePath;
@@ -94,9 +94,8 @@ namespace GALSAVIK
                 tex.SetPixels(0, 0, t.width, t.height, t.GetPixels());
                 tex.Apply();
                 byte[] b = tex.EncodeToPNG();
-                // OpenOrCreate does not truncate, so a shorter PNG written over a longer old file
-                // leaves trailing bytes from the old one.
-                FileStream fs = new FileStream(strPath + t.name + ".png", FileMode.OpenOrCreate);
+                Directory.CreateDirectory(strPath);
+                FileStream fs = new FileStream(strPath + t.name + ".png", FileMode.Create);
                 BinaryWriter bw = new BinaryWriter(fs);
                 bw.Write(b);
                 bw.Close();
