@@ -13,6 +13,7 @@ namespace GALSAVIK
                 // folder; each "==" line in it maps English text to its replacement.
                 StreamReader sr = new StreamReader(Application.StartupPath + "/7DaysToDie_Data/Managed/Languages/Other.txt", Encoding.UTF8);
                 string lang = sr.ReadToEnd();
+                sr.Close();
                 return lang;
             }
         }
@@ -24,6 +25,7 @@ namespace GALSAVIK
                 // requested as font glyphs.
                 StreamReader sr = new StreamReader(Application.StartupPath + "/7DaysToDie_Data/Managed/Languages/Language.txt", Encoding.UTF8);
                 string lang = sr.ReadToEnd();
+                sr.Close();
                 return lang;
             }
         }
