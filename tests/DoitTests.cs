@@ -8,6 +8,14 @@ using Xunit;
 // One class, so the tests run one at a time over the engine stand-in's shared objects.
 public class DoitTests
 {
+    // Mono can abort at exit while xunit's runner is starting its exit watchdog; a short wait lets it start first.
+    static int Main(string[] args)
+    {
+        int result = Xunit.Runner.InProc.SystemConsole.ConsoleRunner.Run(args).GetAwaiter().GetResult();
+        System.Threading.Thread.Sleep(100);
+        return result;
+    }
+
     static readonly string Languages = AppDomain.CurrentDomain.BaseDirectory + "7DaysToDie_Data/Managed/Languages/";
 
     [Fact]
