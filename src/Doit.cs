@@ -15,8 +15,7 @@ namespace GALSAVIK
         {
             FileInfo f = new FileInfo(path);
 
-            var len = f.Length;
-            return len;
+            return f.Length;
         }
         public static string ReadMe = "如果你看到了这个,请加QQ:123456789";
         public static string strPath = GetPath() + "/GalsaVik/";
@@ -26,12 +25,10 @@ namespace GALSAVIK
         public static Font myfont = null;
         public static string GetPath()
         {
-            string configFilePath;
-            configFilePath = Assembly.GetExecutingAssembly().CodeBase;
-            int start = configFilePath[9] == ':' ? 8 : 7;
-            int end = configFilePath.LastIndexOf('/');
-            configFilePath = configFilePath.Substring(start, end - start);
-            return configFilePath;
+            string path = Assembly.GetExecutingAssembly().CodeBase;
+            int start = path[9] == ':' ? 8 : 7;
+            int end = path.LastIndexOf('/');
+            return path.Substring(start, end - start);
         }
         public static void GKeysObj()
         {
@@ -77,9 +74,7 @@ namespace GALSAVIK
             {
                 if (NGUIText.finalSize > 16)
                 {
-                    float f = NGUIText.finalSize;
-                    f *= 0.8f;
-                    NGUIText.finalSize = (int)f;
+                    NGUIText.finalSize = (int)(NGUIText.finalSize * 0.8f);
                 }
             }
         }
@@ -109,8 +104,7 @@ namespace GALSAVIK
         {
             byte[] b=asset.bytes;
             loccsv = Resource1.Localization;
-            byte[] g =  UnicodeEncoding.UTF8.GetBytes(loccsv);
-            return g;
+            return Encoding.UTF8.GetBytes(loccsv);
         }
     }
 }
