@@ -44,14 +44,14 @@ namespace GALSAVIK
             if (Doit.myfont == null)
             {
                 Doit.myfont = Font.CreateDynamicFontFromOSFont("方正准圆简体", 32);
-                string strLogLine = "";
+                string strChars = "";
                 // Pre-renders U+4E00 to U+5DFF, the first 4096 CJK ideographs, so common Chinese
                 // glyphs exist before any label draws them.
                 for (int i = 0x4E00; i < 0x5E00; i++)
                 {
-                    strLogLine += (char)i;
+                    strChars += (char)i;
                 }
-                Doit.myfont.RequestCharactersInTexture(strLogLine);
+                Doit.myfont.RequestCharactersInTexture(strChars);
             }
 
             // Only labels without a TrueType font get the shared one; existing fonts are kept.

@@ -40,18 +40,17 @@ namespace GALSAVIK
             }
             if (m_font == null)
             {
-                string strLogLine = "";
                 // Requests every character of both text files plus ASCII letters and digits, so
                 // translated text has glyphs ready.
-                strLogLine = Resource1.dic+Resource1.Localization+ "qwertyuiopasdfghjklzxcvbnmQWERTYUIOPLKJHGFDSAZXCVBNM1234567890";
+                string strChars = Resource1.dic+Resource1.Localization+ "qwertyuiopasdfghjklzxcvbnmQWERTYUIOPLKJHGFDSAZXCVBNM1234567890";
                 m_font = Font.CreateDynamicFontFromOSFont("方正准圆简体", 32);
                 for (int i = 0x4E00; i < 0x5E00; i++)
                 {
-                    strLogLine += (char)i;
+                    strChars += (char)i;
                 }
-                m_font.RequestCharactersInTexture(strLogLine);
+                m_font.RequestCharactersInTexture(strChars);
             }
-            foreach (Texture2D ttt in m_textures)
+            foreach (Texture2D tex in m_textures)
             {
             }
             // Only CRLF line breaks split entries; a file with bare LF line breaks becomes a
@@ -97,31 +96,31 @@ namespace GALSAVIK
                 {
                     continue;
                 }
-                string strLogLine = l.text;
-                bool haschines = false;
+                string strText = l.text;
+                bool hasChinese = false;
 
                 // Any character above U+2000 counts as already translated, so the label is skipped
                 // and no lookup loop occurs.
-                foreach (char c in strLogLine)
+                foreach (char c in strText)
                 {
                     if (c > 0x2000)
                     {
-                        haschines = true;
+                        hasChinese = true;
                         break;
                     }
                 }
-                if (!haschines)
+                if (!hasChinese)
                 {
                     // Unknown English text is added mapped to itself, which keeps the table
                     // growing with every new label string but leaves the label unchanged.
-                    if (!m_English.ContainsKey(strLogLine))
+                    if (!m_English.ContainsKey(strText))
                     {
-                        m_English.Add(strLogLine, strLogLine);
+                        m_English.Add(strText, strText);
                     }
                     else
                     {
 
-                        l.text = m_English[strLogLine];
+                        l.text = m_English[strText];
                     }
                 }
                 // Throws if no Font was found at Start; the first loaded font is used, and the
